@@ -115,9 +115,9 @@ public class PlayerMovement : MonoBehaviour
                     Rb.AddForce(new Vector2(0, JumpForce), ForceMode2D.Impulse);
                 }           
                 JumpsLeft = JumpsLeft - 1;
+                TimeSinceLastJump = 0;
                 PlayerAnimator.SetInteger("State", 3);
-                // This finds any SoundScript in the scene, not always the player's own.
-                FindObjectOfType<SoundScript>().PlaySound("Jump");
+                GetComponent<SoundScript>().PlaySound("Jump");
             }
         }
       

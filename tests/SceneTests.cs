@@ -80,6 +80,7 @@ public class SceneTests
     public void JumpsFromTheGroundThenAirJumpsUntilNoneAreLeft()
     {
         PlayerMovement player = Player();
+        player.Airjumps = 2;
         Input.Values["Jump"] = 1f;
         player.gameObject.SendMessage("FixedUpdate");
         player.gameObject.SendMessage("FixedUpdate");
@@ -96,8 +97,12 @@ public class SceneTests
         Assert.Equal(10f, player.Rb.velocity.y);
         Assert.Equal(3, player.PlayerAnimator.GetInteger("State"));
         player.gameObject.SendMessage("FixedUpdate");
-        player.gameObject.SendMessage("FixedUpdate");
         Assert.Equal(10f, player.Rb.velocity.y);
+        player.gameObject.SendMessage("FixedUpdate");
+        Assert.Equal(20f, player.Rb.velocity.y);
+        player.gameObject.SendMessage("FixedUpdate");
+        player.gameObject.SendMessage("FixedUpdate");
+        Assert.Equal(20f, player.Rb.velocity.y);
     }
 
     [Fact]
