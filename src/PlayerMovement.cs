@@ -108,7 +108,7 @@ public class PlayerMovement : MonoBehaviour
                 {
                     // When falling, the downward speed is cancelled first so an air jump rises as
                     // high as one from rest.
-                    Rb.AddForce(new Vector2(0, JumpForce + -Rb.velocity.y), ForceMode2D.Impulse);
+                    Rb.AddForce(new Vector2(0, JumpForce - Rb.velocity.y), ForceMode2D.Impulse);
                 }
                 else
                 {
